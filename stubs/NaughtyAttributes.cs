@@ -1,0 +1,5 @@
+// Stand-in for the NaughtyAttributes package: the marker the scripts use.
+namespace NaughtyAttributes
+{
+	public class ButtonAttribute : System.Attribute { }
+}
